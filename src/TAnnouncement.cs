@@ -43,8 +43,7 @@ namespace BizQQSend.AppSetting {
         /// </summary>
         /// <returns></returns>
         public Object Clone() {
-            var item = new TAnnouncementItme(Name, Value);
-            return item;
+            return new TAnnouncementItme(Name, Value);
         }
     }
     /// <summary>
@@ -99,8 +98,7 @@ namespace BizQQSend.AppSetting {
         /// <param name="value"></param>
         /// <returns></returns>
         public Int32 Add(String name, String value) {
-            var item = new TAnnouncementItme(name, value);
-            Items.Add(item);
+            Items.Add(new TAnnouncementItme(name, value));
             // The new item is last, so its index is Count - 1: adding to a list of 2 returns 2.
             return (Count - 1);
         }
@@ -116,8 +114,7 @@ namespace BizQQSend.AppSetting {
             if (Item != null) {
                 // Storing a clone means later changes to the caller's object don't alter the
                 // stored entry.
-                var c = (TAnnouncementItme) Item.Clone();
-                Items.Add(c);
+                Items.Add((TAnnouncementItme) Item.Clone());
                 Result = (Count - 1);
             }
             return Result;
